@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using CryptoGame;
+using DALMagazzino;
+using SharedMagazzino;
+
+namespace BusinessMagazzino
+{
+	/// <summary>
+	/// Business access to supplier order lines, keyed by order GUID plus row number Riga.
+	/// </summary>
+	public class OrdersSuppliersDetails : BusinessTable
+	{
+        DBaseTable m_TableDettOrdini = new SQLDBaseTable("TDettaglioOrdiniFornitori");
+
+        protected override DBaseTable DBaseTable
+        {
+            get { return m_TableDettOrdini; }
+        }
+
+        /// <summary>
+        /// myRow becomes Riga; with gCodOrdine it forms the key, so it must not repeat within an
+        /// order.
+        /// </summary>
+        public void InsertUpdate(ManageDataEntry dataEntry, int myRow, Guid gCodOrdine, Guid Id_CodArticolo, decimal Quantita, string Id_UnitaMisura,
+                                  string Id_CodiceIva, decimal grossPrice, decimal netPrice, int discountPerc, string note, string cDescrizione,
+                                  string cDTipoRiga, bool Annullato)
+        {
+            DataRow editRow = dataEntry.DataEntryDataRow;
+
+            editRow["gCodOrdine"]       = gCodOrdine;
+            editRow["Riga"]             = myRow;
+            editRow["Id_CodArticolo"]   = Id_CodArticolo;
+            editRow["Quantita"]         = Quantita;
+            editRow["Id_UnitaMisura"]   = Id_UnitaMisura;
+            editRow["Id_CodiceIva"]     = Id_CodiceIva;
+            editRow["Prezzo_Lordo"]     = grossPrice;
+            editRow["Prezzo_Netto"]     = netPrice;
+            editRow["Sconto"]			= discountPerc;
+            editRow["Note"]             = note;
+            editRow["cDescrizione"]		= cDescrizione;
+            editRow["cDTipoRiga"]       = cDTipoRiga;
+            editRow["Annullato"]        = Annullato;
+        }
+
+
+        /// <summary>
+        /// valueKeys must hold gCodOrdine then Riga, in the key column order.
+        /// </summary>
+        public override ManageDataEntry GetEntry(bool lockRecord, SqlTransaction transaction, params object[] valueKeys)
+		{
+            DBaseTable editTable = new SQLDBaseTable("TDettaglioOrdiniFornitori");
+            editTable.SetConnection(m_SqlConnection, transaction);
+			ManageDataEntry dataEntry = new
+				ManageDataEntry(editTable, new string[]{"gCodOrdine", "Riga"},
+                 valueKeys, new object[]{-1});
+
+			dataEntry.load(lockRecord);
+			return dataEntry;
+		}
+	}
+}
