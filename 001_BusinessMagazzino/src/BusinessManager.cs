@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using DALMagazzino;
-using SharedMagazzino.Common;
+using static SharedMagazzino.Common;
 
 namespace BusinessMagazzino
 {
@@ -143,6 +143,30 @@ namespace BusinessMagazzino
 					m_Distinta = new Distinta();
 				}
 				return m_Distinta;
+			}
+		}
+
+		public CommCustomers CommCustomers
+		{
+			get
+			{
+				if (m_CommCustomers == null)
+				{
+					m_CommCustomers = new CommCustomers();
+				}
+				return m_CommCustomers;
+			}
+		}
+
+		public CommCustomersDetails CommCustomersDetails
+		{
+			get
+			{
+				if (m_CommCustomersDetails == null)
+				{
+					m_CommCustomersDetails = new CommCustomersDetails();
+				}
+				return m_CommCustomersDetails;
 			}
 		}
 
@@ -1035,6 +1059,8 @@ this.ExpiryDocPayments.Set(m_Connection, this);
 				this.Distinta.Set(m_Connection, this);
 				this.FattAccompagnatorieCustomers.Set(m_Connection, this);
 				this.FatAccompagnatorieCustomersDetails.Set(m_Connection, this);
+				this.CommCustomers.Set(m_Connection, this);
+				this.CommCustomersDetails.Set(m_Connection, this);
             this.Employees.Set(m_Connection, this);
 			return true;
 		}

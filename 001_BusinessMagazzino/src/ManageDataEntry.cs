@@ -11,7 +11,7 @@ namespace BusinessMagazzino
 	public class ManageDataEntry
 	{
         // tabella da gestire
-        protected SQLDBaseTable m_DBaseTable;
+        protected DBaseTable m_DBaseTable;
 		
 		// oggetto dataset corrente
 		protected DataSet m_DataSet;
@@ -76,7 +76,7 @@ namespace BusinessMagazzino
 		}
 
         // costruttore di base
-        public ManageDataEntry(SQLDBaseTable connection, string[] keys, object[] valueKeys, object[] valueKeysDefault)
+        public ManageDataEntry(DBaseTable connection, string[] keys, object[] valueKeys, object[] valueKeysDefault)
         {
             m_DBaseTable = connection;
             m_Keys = keys;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using DALMagazzino;
+using SharedMagazzino;
 
 namespace BusinessMagazzino
 {
@@ -73,11 +74,11 @@ namespace BusinessMagazzino
             // Each LEFT JOIN also requires the matching TipoIntestatario, so a movement links to
             // at most the one owner table of its own type. Columns from the other owner tables
             // stay null.
-            Query += @" LEFT JOIN TClienti ON TMovimenti.CodiceIntestatario=TClienti.CodCliente AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.Customer + "'";
+            Query += @" LEFT JOIN TClienti ON TMovimenti.CodiceIntestatario=TClienti.CodCliente AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.C_INTCUSTOMER.GetDescription() + "'";
 
-            Query += @" LEFT JOIN TFornitori ON TMovimenti.CodiceIntestatario=TFornitori.CodForn AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.Supplier + "'";
+            Query += @" LEFT JOIN TFornitori ON TMovimenti.CodiceIntestatario=TFornitori.CodForn AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.C_INTSUPPLIER.GetDescription() + "'";
 
-            Query += @" LEFT JOIN TMagazzini ON TMovimenti.CodiceIntestatario=TMagazzini.CodMagazzino AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.Warehouse + "'";
+            Query += @" LEFT JOIN TMagazzini ON TMovimenti.CodiceIntestatario=TMagazzini.CodMagazzino AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.C_INTWAREHOUSE.GetDescription() + "'";
 
             Query += @" WHERE ";
 

@@ -12,6 +12,29 @@ namespace MagaworldOutlook2010AddIn1
         private Outlook.Inspector inspector;
         private CustomTaskPane taskPane;
 
+        public InspectorWrapper(Outlook.Inspector Inspector)
+        {
+            inspector = Inspector;
+            inspector.Close += new Outlook.InspectorEvents_10_CloseEventHandler(InspectorWrapper_Close);
+
+            taskPane = Globals.ThisAddIn.CustomTaskPanes.Add(new MagaworldControl(), "Magaworld", inspector);
+            taskPane.VisibleChanged += new EventHandler(TaskPane_VisibleChanged);
+        }
+
+        // alla chiusura della mail il riquadro e il wrapper non servono più
+        private void InspectorWrapper_Close()
+        {
+            if (taskPane != null)
+            {
+                Globals.ThisAddIn.CustomTaskPanes.Remove(taskPane);
+            }
+
+            taskPane = null;
+            Globals.ThisAddIn.InspectorWrappers.Remove(inspector);
+            inspector.Close -= new Outlook.InspectorEvents_10_CloseEventHandler(InspectorWrapper_Close);
+            inspector = null;
+        }
+
         /// <summary>
         /// Keeps the ribbon toggle in step with the pane, so closing the pane by its own button
         /// also unchecks the toggle.

@@ -12,6 +12,29 @@ namespace MagaworldOutlook2010AddIn1
         {
             get { return inspectorWrappers; }
         }
+
+        private Outlook.Inspectors inspectors;
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            inspectors = this.Application.Inspectors;
+            inspectors.NewInspector += new Outlook.InspectorsEvents_NewInspectorEventHandler(Inspectors_NewInspector);
+        }
+
+        private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
+        {
+            inspectors.NewInspector -= new Outlook.InspectorsEvents_NewInspectorEventHandler(Inspectors_NewInspector);
+            inspectors = null;
+        }
+
+        // ogni finestra di una mail ha il suo wrapper con il suo riquadro
+        private void Inspectors_NewInspector(Outlook.Inspector Inspector)
+        {
+            if (Inspector.CurrentItem is Outlook.MailItem)
+            {
+                inspectorWrappers.Add(Inspector, new InspectorWrapper(Inspector));
+            }
+        }
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "10.0.0.0")]
