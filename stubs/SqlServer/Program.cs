@@ -1,9 +1,10 @@
 // Stand-in for Microsoft SQL Server (not on these machines, and no registry serves it): a small
 // server that speaks the TDS protocol on 127.0.0.1 and hands the SQL to SQLite, which does the
 // real work. Written from what this project's SqlClient code sends.
-// Usage: SqlServer --port 14330 --db Magazzino.db [--schema Magazzino.sql]
-// The schema script runs only when the database file is new.
+// Usage: SqlServer --port 14330 --db Magazzino.db [--schema Magazzino.sql ...]
+// The schema scripts run, in their order, only when the database file is new.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -18,14 +19,14 @@ namespace SqlServerStandIn
         {
             int port = 14330;
             string db = "Magazzino.db";
-            string schema = null;
+            List<string> schemas = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
                 {
                     case "--port": port = int.Parse(args[i + 1]); break;
                     case "--db": db = args[i + 1]; break;
-                    case "--schema": schema = args[i + 1]; break;
+                    case "--schema": schemas.Add(args[i + 1]); break;
                     default: Console.Error.WriteLine("argomento sconosciuto: " + args[i]); return 2;
                 }
             }
@@ -36,10 +37,10 @@ namespace SqlServerStandIn
             {
                 connection.Open();
                 Execute(connection, "PRAGMA journal_mode=WAL");
-                if (isNew && schema != null)
+                foreach (string schema in isNew ? schemas : new List<string>())
                 {
                     Execute(connection, SqlTranslator.TranslateSchema(File.ReadAllText(schema)));
-                    Console.WriteLine("schema creato da " + schema);
+                    Console.WriteLine("eseguito " + schema);
                 }
             }
             Schema catalog = Schema.Read(connectionString);
