@@ -147,6 +147,7 @@ namespace Magazzino.Tests
             DataTable series = Manager.NmrDoc.GetEntrys(null, "Annullato=0 AND cNmrDocAnno='2030' AND lNmrDocFFo=1 GROUP BY cNmrDocSerie,cNmrDocAnno", "cNmrDocSerie,cNmrDocAnno");
             Assert.Equal(new[] { "B" }, series.Rows.Cast<DataRow>().Select(r => (string)r["cNmrDocSerie"]));
             Assert.Equal(1, Manager.Articles.GetEntrys("CodArt='cerca'").Rows.Count);
+            Assert.Contains("Colonna", Assert.Throws<SqlException>(() => Manager.Articles.GetEntrys("Colonna=1")).Message);
 
             db.Execute("INSERT INTO TClienti (CodCliente, Cognome, RagSoc, Annullato) VALUES ('C1', 'Rossi', ' Srl', 0), ('C2', 'Bianchi', ' Spa', 0)");
             db.Execute("INSERT INTO TFornitori (CodForn, RagSoc, Email, Annullato) VALUES ('F1', 'Forniture Verdi', 'verdi@forn.it', 0)");
