@@ -39,11 +39,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         public event InspectorsEvents_NewInspectorEventHandler NewInspector;
 
-        public int Count
-        {
-            get { return inspectors.Count; }
-        }
-
         // apre una finestra per l'elemento: prima NewInspector, poi i ribbon dell'add-in
         public Inspector Add(object item)
         {
@@ -165,11 +160,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Attachments : IEnumerable
     {
         private readonly List<Attachment> attachments = new List<Attachment>();
-
-        public int Count
-        {
-            get { return attachments.Count; }
-        }
 
         public Attachment Add(string fileName, byte[] content)
         {

@@ -22,17 +22,16 @@ namespace SqlServerStandIn
             Match m = Regex.Match(type, @"^(decimal|numeric)\s*\(\s*(\d+)\s*(?:,\s*(\d+))?\s*\)");
             if (m.Success)
                 return new SqlType { Kind = SqlKind.Decimal, Precision = byte.Parse(m.Groups[2].Value), Scale = m.Groups[3].Success ? byte.Parse(m.Groups[3].Value) : (byte)0 };
-            if (type.Contains("binary") || type == "image") return new SqlType { Kind = SqlKind.Binary };
+            if (type.StartsWith("varbinary")) return new SqlType { Kind = SqlKind.Binary };
             m = Regex.Match(type, @"^n?(var)?char\s*\(\s*(\d+)\s*\)");
             if (m.Success)
                 return new SqlType { Kind = SqlKind.NVarChar, Length = int.Parse(m.Groups[2].Value) };
-            if (type == "int" || type == "integer" || type == "smallint" || type == "tinyint") return new SqlType { Kind = SqlKind.Int };
-            if (type == "bigint") return new SqlType { Kind = SqlKind.BigInt };
+            if (type == "int" || type == "integer") return new SqlType { Kind = SqlKind.Int };
             if (type == "bit") return new SqlType { Kind = SqlKind.Bit };
             if (type == "uniqueidentifier") return new SqlType { Kind = SqlKind.Guid };
-            if (type.StartsWith("datetime") || type == "date" || type == "smalldatetime") return new SqlType { Kind = SqlKind.DateTime };
-            if (type == "decimal" || type == "numeric" || type == "money") return new SqlType { Kind = SqlKind.Decimal };
-            if (type.StartsWith("float")) return new SqlType { Kind = SqlKind.Float };
+            if (type == "datetime") return new SqlType { Kind = SqlKind.DateTime };
+            if (type == "decimal") return new SqlType { Kind = SqlKind.Decimal };
+            if (type == "float") return new SqlType { Kind = SqlKind.Float };
             if (type == "real") return new SqlType { Kind = SqlKind.Real };
             return new SqlType { Kind = SqlKind.NVarChar };
         }

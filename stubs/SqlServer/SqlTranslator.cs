@@ -14,8 +14,7 @@ namespace SqlServerStandIn
         public static string TranslateSchema(string script)
         {
             script = Regex.Replace(script, @"\bint\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)", "INTEGER", RegexOptions.IgnoreCase);
-            script = Regex.Replace(script, @"\b(nvarchar\s*\(\s*\d+\s*\)|uniqueidentifier)", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
-            return Regex.Replace(script, @"^\s*GO\s*$", "", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            return Regex.Replace(script, @"\b(nvarchar\s*\(\s*\d+\s*\)|uniqueidentifier)", "$1 COLLATE NOCASE", RegexOptions.IgnoreCase);
         }
 
         // splits a batch into statements at the semicolons outside quotes

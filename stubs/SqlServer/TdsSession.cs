@@ -646,16 +646,12 @@ namespace SqlServerStandIn
             switch (type)
             {
                 case 0x26: Byte(); length = Byte(); return length == 0 ? null : length == 1 ? (object)(int)Byte() : length == 2 ? (object)(int)BitConverter.ToInt16(Bytes(2), 0) : length == 4 ? (object)Int() : BitConverter.ToInt64(Bytes(8), 0);
-                case 0x38: return Int();
-                case 0x7F: return BitConverter.ToInt64(Bytes(8), 0);
-                case 0x32: return Byte() != 0;
                 case 0x68: Byte(); length = Byte(); return length == 0 ? null : (object)(Byte() != 0);
                 case 0x6D: Byte(); length = Byte(); return length == 0 ? null : length == 4 ? (object)BitConverter.ToSingle(Bytes(4), 0) : BitConverter.ToDouble(Bytes(8), 0);
-                case 0x3E: return BitConverter.ToDouble(Bytes(8), 0);
                 case 0x24: Byte(); length = Byte(); return length == 0 ? null : (object)new Guid(Bytes(16));
                 case 0x6F:
-                case 0x3D:
-                    if (type == 0x6F) { Byte(); length = Byte(); } else length = 8;
+                    Byte();
+                    length = Byte();
                     if (length == 0) return null;
                     if (length == 4) return new DateTime(1900, 1, 1).AddDays(UShort()).AddMinutes(UShort());
                     return new DateTime(1900, 1, 1).AddDays(Int()).AddMilliseconds(Math.Round(BitConverter.ToUInt32(Bytes(4), 0) / 0.3));
@@ -674,15 +670,10 @@ namespace SqlServerStandIn
                         return positive ? result : -result;
                     }
                 case 0xE7:
-                case 0xEF:
-                case 0xA7:
-                case 0xAF:
                 case 0xA5:
-                case 0xAD:
                     {
                         ushort max = UShort();
-                        bool unicode = type == 0xE7 || type == 0xEF;
-                        bool binary = type == 0xA5 || type == 0xAD;
+                        bool binary = type == 0xA5;
                         if (!binary) Bytes(5);
                         byte[] bytes;
                         if (max == 0xFFFF)
@@ -701,8 +692,7 @@ namespace SqlServerStandIn
                             if (length == 0xFFFF) return null;
                             bytes = Bytes(length);
                         }
-                        if (binary) return bytes;
-                        return unicode ? Encoding.Unicode.GetString(bytes) : Encoding.Latin1.GetString(bytes);
+                        return binary ? bytes : (object)Encoding.Unicode.GetString(bytes);
                     }
                 case 0x63:
                     {
