@@ -24,7 +24,8 @@ namespace BusinessMagazzino
         public int GetMaxValue(string fieldName)
         {
             string table = TableName;
-            return (int)SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT MAX(" + fieldName + ") FROM " + table);
+            object max = SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT MAX(" + fieldName + ") FROM " + table);
+            return max == DBNull.Value ? 0 : (int)max;
         }
 
         public int GetCountValue()

@@ -49,14 +49,14 @@ namespace BusinessMagazzino
         }
 
         /// <summary>
-        /// The key is gCodFattura plus Riga, but only one default value (-1) is supplied for the
-        /// two key columns.
+        /// The key is gCodFattura plus Riga, with the default value -1 for each of the two key
+        /// columns.
         /// </summary>
         public override ManageDataEntry GetEntry(bool lockRecord, SqlTransaction transaction, params object[] valueKeys)
         {
             SQLDBaseTable tableDettFatture = new SQLDBaseTable("TDettaglioFattureClienti");
             tableDettFatture.SetConnection(m_SqlConnection, transaction);
-            ManageDataEntry dataEntry = new ManageDataEntry(tableDettFatture, new string[] { "gCodFattura", "Riga" }, valueKeys, new object[] { -1 });
+            ManageDataEntry dataEntry = new ManageDataEntry(tableDettFatture, new string[] { "gCodFattura", "Riga" }, valueKeys, new object[] { -1, -1 });
 
             dataEntry.load(lockRecord);
             return dataEntry;

@@ -55,7 +55,7 @@ namespace BusinessMagazzino
         {
             SQLDBaseTable tableDettFatture = new SQLDBaseTable("TDettaglioFattureFornitori");
             tableDettFatture.SetConnection(m_SqlConnection, transaction);
-            ManageDataEntry dataEntry = new ManageDataEntry(tableDettFatture, new string[] { "gCodFattura", "Riga" }, valueKeys, new object[] { -1 });
+            ManageDataEntry dataEntry = new ManageDataEntry(tableDettFatture, new string[] { "gCodFattura", "Riga" }, valueKeys, new object[] { -1, -1 });
 
             dataEntry.load(lockRecord);
             return dataEntry;

@@ -80,7 +80,7 @@ namespace BusinessMagazzino
         {
             m_DBaseTable = connection;
             m_Keys = keys;
-            m_ValueKeys = valueKeys;
+            m_ValueKeys = valueKeys.Length == 0 ? valueKeysDefault : valueKeys;
             m_Table = m_DBaseTable.TableName;
             m_ValueKeysDefault = valueKeysDefault;
         }

@@ -80,8 +80,6 @@ namespace BusinessMagazzino
 
             Query += @" LEFT JOIN TMagazzini ON TMovimenti.CodiceIntestatario=TMagazzini.CodMagazzino AND TMovimenti.TipoIntestatario='" + SharedMagazzino.DocumentOwner.C_INTWAREHOUSE.GetDescription() + "'";
 
-            Query += @" WHERE ";
-
             string customerWhere = "";
             string supplierWhere = "";
             string warehouseWhere = "";
@@ -138,8 +136,10 @@ namespace BusinessMagazzino
             }
 			
             // Only fixed SQL fragments are concatenated. User values reach the query solely
-            // through the parameters below.
-            Query += allContition;
+            // through the parameters below. With every filter empty there is no WHERE and all
+            // movements come back.
+            if (allContition != "")
+                Query += @" WHERE " + allContition;
             SqlCommand command = new SqlCommand(Query, m_SqlConnection);
             // All five parameters are always added, even for filters left out of the WHERE. Null
             // values are sent as empty strings.

@@ -53,14 +53,14 @@ namespace BusinessMagazzino
         }
 
         /// <summary>
-        /// The composite key is Id_Movimento plus Riga, with one default value -1 for missing
-        /// parts.
+        /// The composite key is Id_Movimento plus Riga, with the default value -1 for each part
+        /// when no key is given.
         /// </summary>
         public override ManageDataEntry GetEntry(bool lockRecord, SqlTransaction transaction, params object[] valueKeys)
         {
             SQLDBaseTable m_TableDettMovimenti = new SQLDBaseTable("TDettaglioMovimenti");
             m_TableDettMovimenti.SetConnection(m_SqlConnection, transaction);
-            ManageDataEntry dataEntry = new ManageDataEntry(m_TableDettMovimenti, new string[] { "Id_Movimento", "Riga" }, valueKeys, new object[] { -1 });
+            ManageDataEntry dataEntry = new ManageDataEntry(m_TableDettMovimenti, new string[] { "Id_Movimento", "Riga" }, valueKeys, new object[] { -1, -1 });
 
             dataEntry.load(lockRecord);
             return dataEntry;

@@ -91,6 +91,11 @@ namespace BusinessMagazzino
                 {
                     System.Diagnostics.Trace.WriteLine("Invio Email: " + mm.Body, "Fatal Error");
                 }
+                finally
+                {
+                    mm.Dispose();
+                    sc.Dispose();
+                }
             }
         }
     }

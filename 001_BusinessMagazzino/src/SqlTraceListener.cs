@@ -78,7 +78,7 @@ namespace BusinessMagazzino
         }
 
         // chiude la connessione con il DB
-        public void Close()
+        public override void Close()
         {
             if (m_SqlConnection.State == ConnectionState.Open)
                 m_SqlConnection.Close();

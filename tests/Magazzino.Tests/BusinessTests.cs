@@ -78,6 +78,11 @@ namespace Magazzino.Tests
             Assert.Equal("ALTRO", row["cQltUtentiCode"]);
             Assert.Equal(created, row["DataOraCreazione"]);
             Assert.True((DateTime)row["DataOraUltimaVariazione"] >= created);
+
+            // no key: the default key, a new entry
+            entry = Manager.Configuration.GetEntry();
+            Assert.True(entry.IsNewEntry);
+            entry.UnlockRecord();
         }
 
         [Fact]
@@ -173,6 +178,8 @@ namespace Magazzino.Tests
             db.Use();
             Assert.Equal(new[] { "F1" }, owners(Manager.Movements.GetMovementsByOwners("", "", "F1", "Forniture", "")));
             db.Use();
+            Assert.Equal(new[] { "C1", "C2", "F1", "M1" }, owners(Manager.Movements.GetMovementsByOwners("", "", "", "", "")));
+            db.Use();
 
             Guid offer = Guid.NewGuid();
             db.Execute("INSERT INTO TOfferteClienti (gCodOfferta, cClientCode, Annullato) VALUES (@o, 'C2', 0)", "@o", offer);
@@ -202,6 +209,8 @@ namespace Magazzino.Tests
             db.Execute("INSERT INTO TDettaglioFattureClienti (gCodFattura, Riga) VALUES (@f, 3), (@f, 8)", "@f", invoice);
             Assert.Equal(8, Manager.FatCustomersDetails.GetMaxValue("Riga"));
             Assert.Equal(2, Manager.FatCustomersDetails.GetCountValue());
+            // a table with no rows yet
+            Assert.Equal(0, Manager.OffersSuppliersDetails.GetMaxValue("Riga"));
         }
 
         [Fact]
