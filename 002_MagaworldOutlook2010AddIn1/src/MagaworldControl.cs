@@ -68,16 +68,22 @@ namespace MagaworldOutlook2010AddIn1
 				conn.Open();
 			}
 
-            this.SetCboSerie();
-
-            if (conn != null && conn.State == ConnectionState.Open)
+            try
             {
-                conn.Close();
+                this.SetCboSerie();
+            }
+            finally
+            {
+                if (conn != null && conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
             }
 
-            if (this.cboSerie.DataSource != null)
+            if (this.cboSerie.DataSource != null && this.cboSerie.Items.Count > 0)
             {
-                // SetCboSerie leaves nothing selected, so the first series is picked here.
+                // SetCboSerie leaves nothing selected, so the first series, if the year has one,
+                // is picked here.
                 this.cboSerie.SelectedIndex = 0;
             }
 
@@ -151,8 +157,8 @@ namespace MagaworldOutlook2010AddIn1
 
         /// <summary>
         /// Two phases. The attachment is written to disk before the transaction begins, so a later
-        /// rollback leaves the saved file in place. The connection is closed in the finally block
-        /// either way.
+        /// rollback leaves the saved file in place. The connection is closed when the first phase
+        /// fails, and in the finally block of the second either way.
         /// </summary>
         protected void saveFattSupplier()
         {
@@ -206,6 +212,10 @@ namespace MagaworldOutlook2010AddIn1
             catch (System.Exception exc)
             {
                 MessageBox.Show(exc.Message + "  ---   " + exc.StackTrace);
+                if (conn != null && conn.State == ConnectionState.Open)
+                {
+                    conn.Close();
+                }
                 throw exc;
             }
 

@@ -84,6 +84,7 @@ namespace MagaworldOutlook2010AddIn1
                     MessageBox.Show("Applicativo magaworld non trovato. Contattare il fornitore.");
                     return;
                 }
+                rk.Close();
 
                 rk = Registry.CurrentUser.OpenSubKey(@"Software\PelvaTor", true);
 

@@ -103,6 +103,13 @@ namespace Magazzino.Tests
             Assert.Equal("FF", Find<ComboBox>(control, "cboSerie").SelectedValue);
             Assert.Equal(new DateTime(2026, 12, 10), Find<DateTimePicker>(control, "dtpDataMovimento").Value.Date);
             Assert.Equal(new object[] { "fattura.pdf", "ddt.pdf" }, Find<ComboBox>(control, "cboAllegato").Items.Cast<object>());
+
+            // a mail of a year with no series: the pane opens with no series chosen
+            inspector = Open("fatture@cartaepenne.it", "Fattura 4");
+            ((Outlook.MailItem)inspector.CurrentItem).ReceivedTime = new DateTime(2019, 5, 2);
+            control = OpenPane(inspector).Control;
+            Assert.Equal("Carta e Penne Srl", Find<Label>(control, "lblFattInt").Text);
+            Assert.Equal(-1, Find<ComboBox>(control, "cboSerie").SelectedIndex);
         }
 
         [Fact]
