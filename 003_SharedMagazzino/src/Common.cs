@@ -138,7 +138,12 @@ namespace SharedMagazzino
                 // Worked example: bounds Y=100, Height=22, text height 14 gives a text top of 104.
                 float centerCellY = (float)e.CellBounds.Y + ((float)(e.CellBounds.Height - sz.Height) / 2);
 
-                e.Graphics.DrawString(text, font, new SolidBrush(foreground), new RectangleF(e.CellBounds.X, centerCellY, e.CellBounds.Width, e.CellBounds.Height), new StringFormat(StringFormatFlags.NoWrap));
+                using (SolidBrush brush = new SolidBrush(foreground))
+                using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+                    e.Graphics.DrawString(text, font, brush, new RectangleF(e.CellBounds.X, centerCellY, e.CellBounds.Width, e.CellBounds.Height), format);
+                // the underlined font made above for a link cell is this call's own
+                if (font != e.CellStyle.Font)
+                    font.Dispose();
                 // Handled stops the grid from painting the cell again over the custom text.
                 e.Handled = true;
 
@@ -150,8 +155,8 @@ namespace SharedMagazzino
         /// </summary>
         public static void SetVisibleColumnAndRemoveLink(DataGridView theGrid, System.Collections.Generic.IList<string> columnToVis, System.Collections.Generic.IList<string> columnHeader)
         {
-            // Count is re-read each pass because removal shrinks the collection, and an index may
-            // be skipped after a removal.
+            // Count is re-read each pass because removal shrinks the collection; removing a column
+            // before the link column steps the index back, so the next column is not skipped.
             for (int i = 0; i < theGrid.Columns.Count; i++)
             {
                 if (theGrid.Columns[i].Name.EndsWith("Link"))
@@ -160,7 +165,10 @@ namespace SharedMagazzino
                     parentName = parentName.Substring(0, parentName.Length - "Link".Length);
                     if (theGrid.Columns.Contains(parentName))
                     {
+                        int parentIndex = theGrid.Columns[parentName].Index;
                         theGrid.Columns.Remove(parentName);
+                        if (parentIndex < i)
+                            i--;
                     }
                 }
             }
