@@ -26,13 +26,13 @@ namespace Magazzino.Tests
         public Database()
         {
             Directory.CreateDirectory(Folder);
-            File.WriteAllText(Folder + "Configuration.xml", File.ReadAllText(Path.Combine(Root, "001_BusinessMagazzino", "Configuration.xml")).Replace("127.0.0.1,14330", "127.0.0.1," + Port));
+            File.WriteAllText(Folder + "Configuration.xml", File.ReadAllText(Path.Combine(Root, "BusinessMagazzino", "Configuration.xml")).Replace("127.0.0.1,14330", "127.0.0.1," + Port));
             string serverDll = new[] { "Debug", "Release" }.Select(c => Path.Combine(Root, "stubs", "SqlServer", "bin", c, "net10.0", "SqlServer.dll"))
                 .Where(File.Exists).OrderBy(File.GetLastWriteTimeUtc).Last();
             server = Process.Start(new ProcessStartInfo("dotnet", string.Join(" ",
                 "\"" + serverDll + "\"",
                 "--port", Port.ToString(), "--db", "\"" + Folder + "Magazzino.db\"",
-                "--schema", "\"" + Path.Combine(Root, "001_BusinessMagazzino", "Database", "Magazzino.sql") + "\""))
+                "--schema", "\"" + Path.Combine(Root, "BusinessMagazzino", "Database", "Magazzino.sql") + "\""))
             { UseShellExecute = false });
             for (int i = 0; ; i++)
             {
