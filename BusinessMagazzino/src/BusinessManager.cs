@@ -66,7 +66,7 @@ namespace BusinessMagazzino
 		private Log m_Log=null;
 		private Users m_Users=null;
 		private Customers m_Customers=null;
-		private Articles m_Aarticles=null;
+		private Articles m_Articles=null;
 		private Movements m_Movements=null;
 		private Suppliers m_Suppliers=null;
 		private UnityOfMeasures m_UnityOfMeasures=null;
@@ -367,11 +367,11 @@ namespace BusinessMagazzino
 		{
 			get
 			{
-				if(m_Aarticles == null)
+				if(m_Articles == null)
 				{
-					m_Aarticles = new Articles();
+					m_Articles = new Articles();
 				}
-				return m_Aarticles;
+				return m_Articles;
 			}
 		}
 		

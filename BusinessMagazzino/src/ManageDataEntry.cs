@@ -153,8 +153,8 @@ namespace BusinessMagazzino
                 {
                     if (m_DataRow == null)
                         return false;
-                    string CorrentUser = m_DataRow["cQltUtentiCodeCorrente"].ToString().Trim();
-                    if (CorrentUser != string.Empty && CorrentUser != SingleTonInstance.LoginClass.LogIn)
+                    string currentUser = m_DataRow["cQltUtentiCodeCorrente"].ToString().Trim();
+                    if (currentUser != string.Empty && currentUser != SingleTonInstance.LoginClass.LogIn)
                         return true;
                 }
             }

@@ -116,30 +116,30 @@ namespace BusinessMagazzino
             if (warehouseCode != "")
                 warehouseWhere += "(TMagazzini.CodMagazzino=@warehouseCode)";
 
-            string allContition = "";
+            string allCondition = "";
 
             if(customerWhere != "")
-                allContition += customerWhere;
+                allCondition += customerWhere;
             if(supplierWhere != "")
             {
-                if (allContition != "")
-                    allContition += " OR " + supplierWhere;
+                if (allCondition != "")
+                    allCondition += " OR " + supplierWhere;
                 else
-                    allContition += supplierWhere;
+                    allCondition += supplierWhere;
             }
             if (warehouseWhere != "")
             {
-                if (allContition != "")
-                    allContition += " OR " + warehouseWhere;
+                if (allCondition != "")
+                    allCondition += " OR " + warehouseWhere;
                 else
-                    allContition += warehouseWhere;
+                    allCondition += warehouseWhere;
             }
 			
             // Only fixed SQL fragments are concatenated. User values reach the query solely
             // through the parameters below. With every filter empty there is no WHERE and all
             // movements come back.
-            if (allContition != "")
-                Query += @" WHERE " + allContition;
+            if (allCondition != "")
+                Query += @" WHERE " + allCondition;
             SqlCommand command = new SqlCommand(Query, m_SqlConnection);
             // All five parameters are always added, even for filters left out of the WHERE. Null
             // values are sent as empty strings.
@@ -161,7 +161,7 @@ namespace BusinessMagazzino
         /// Copies header values onto the row. Totals and discounts are stored as given and not
         /// derived from the lines.
         /// </summary>
-        public void InsertUpdate(ManageDataEntry dataEntry, Guid codiceMagazzino, DateTime dataInserimento, string causale, int segno, string magazzino, string ownerCode, string ownerType, 
+        public void InsertUpdate(ManageDataEntry dataEntry, Guid codiceMovimento, DateTime dataInserimento, string causale, int segno, string magazzino, string ownerCode, string ownerType, 
             decimal discountPerc, decimal discountValue, decimal totQty, decimal grossPrice, decimal netPrice, decimal finalPrice,                               
             string note, bool suspend, bool newRcd, string cTMovMaAnno, string cTMovMaSerie, int Numero_Movimento, Guid CodDestination,
                                         string Destinazione_Manuale, string Id_Pagamento, string cTOggetto, string cTIntest, string cTPiede, Guid codiceVettore,
@@ -170,7 +170,7 @@ namespace BusinessMagazzino
         {
             DataRow row = dataEntry.DataEntryDataRow;
 
-            row["CodMovimento"] = codiceMagazzino;
+            row["CodMovimento"] = codiceMovimento;
             row["Data_Inserimento"] = dataInserimento;
             row["Id_Causale"] = causale;     
             row["Segno"] = segno;

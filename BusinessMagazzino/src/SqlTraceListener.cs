@@ -33,9 +33,9 @@ namespace BusinessMagazzino
                     m_SqlConnection.Open();
                 }
             }
-            catch (Exception a)
+            catch (Exception ex)
             {
-                MessageBox.Show("Connessione Database Fallita... " + a.Message);
+                MessageBox.Show("Connessione Database Fallita... " + ex.Message);
                 Environment.Exit(0);
             }
 

@@ -41,7 +41,7 @@ namespace MagaworldOutlook2010AddIn1
         /// </summary>
         private void TaskPane_VisibleChanged(object sender, EventArgs e)
         {
-            Globals.Ribbons[inspector].ManageTaskPaneRibbon.
+            Globals.Ribbons[inspector].ManageMagaworldRibbon.
                 toggleButton_VisualizzaBarra.Checked = taskPane.Visible;
         }
 

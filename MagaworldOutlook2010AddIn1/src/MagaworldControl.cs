@@ -142,7 +142,7 @@ namespace MagaworldOutlook2010AddIn1
             return "lNmrDocFFo";
         }
 
-        private void FrmFattSupplier_Load(object sender, System.EventArgs e)
+        private void MagaworldControl_Load(object sender, System.EventArgs e)
         {
             if (this.DesignMode == true)
                 return;
@@ -544,7 +544,7 @@ namespace MagaworldOutlook2010AddIn1
             this.Controls.Add(this.btnOk);
             this.Name = "MagaworldControl";
             this.Size = new System.Drawing.Size(242, 282);
-            this.Load += new System.EventHandler(this.FrmFattSupplier_Load);
+            this.Load += new System.EventHandler(this.MagaworldControl_Load);
             this.gbInfo.ResumeLayout(false);
             this.gbInfo.PerformLayout();
             this.ResumeLayout(false);

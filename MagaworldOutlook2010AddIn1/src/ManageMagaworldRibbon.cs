@@ -54,14 +54,14 @@ namespace MagaworldOutlook2010AddIn1
             this.toggleButton_VisualizzaBarra.Label = "Visualizza barra del gestionale magaworld";
             this.toggleButton_VisualizzaBarra.Name = "toggleButton_VisualizzaBarra";
             this.toggleButton_VisualizzaBarra.ShowImage = true;
-            this.toggleButton_VisualizzaBarra.Click += new System.EventHandler<Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs>(this.toggleButton1_Click_1);
+            this.toggleButton_VisualizzaBarra.Click += new System.EventHandler<Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs>(this.toggleButton_VisualizzaBarra_Click);
             // 
             // ManageMagaworldRibbon
             // 
             this.Name = "ManageMagaworldRibbon";
             this.RibbonType = "Microsoft.Outlook.Mail.Read";
             this.Tabs.Add(this.tab1);
-            this.Load += new System.EventHandler<Microsoft.Office.Tools.Ribbon.RibbonUIEventArgs>(this.ManageTaskPaneRibbon_Load);
+            this.Load += new System.EventHandler<Microsoft.Office.Tools.Ribbon.RibbonUIEventArgs>(this.ManageMagaworldRibbon_Load);
             this.tab1.ResumeLayout(false);
             this.tab1.PerformLayout();
             this.group1.ResumeLayout(false);
@@ -74,7 +74,7 @@ namespace MagaworldOutlook2010AddIn1
         /// Reads the install directory once per ribbon load, and every panel opened later builds
         /// its configuration and data paths from it. If the key is missing, the path stays empty.
         /// </summary>
-        private void ManageTaskPaneRibbon_Load(object sender, RibbonUIEventArgs e)
+        private void ManageMagaworldRibbon_Load(object sender, RibbonUIEventArgs e)
         {
             try
             {
@@ -97,7 +97,7 @@ namespace MagaworldOutlook2010AddIn1
             }
         }
 
-        private void toggleButton1_Click_1(object sender, RibbonControlEventArgs e)
+        private void toggleButton_VisualizzaBarra_Click(object sender, RibbonControlEventArgs e)
         {
             Outlook.Inspector inspector = (Outlook.Inspector)e.Control.Context;
             InspectorWrapper inspectorWrapper = Globals.ThisAddIn.InspectorWrappers[inspector];

@@ -41,7 +41,7 @@ namespace MagaworldOutlook2010AddIn1
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     internal sealed class ThisRibbonCollection : Microsoft.Office.Tools.Ribbon.RibbonReadOnlyCollection
     {
-        internal ManageMagaworldRibbon ManageTaskPaneRibbon
+        internal ManageMagaworldRibbon ManageMagaworldRibbon
         {
             get
             {
