@@ -23,15 +23,13 @@ namespace BusinessMagazzino
         // metodi di accesso
         public int GetMaxValue(string fieldName)
         {
-            string table = TableName;
-            object max = SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT MAX(" + fieldName + ") FROM " + table);
+            object max = SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT MAX(" + fieldName + ") FROM " + TableName);
             return max == DBNull.Value ? 0 : (int)max;
         }
 
         public int GetCountValue()
         {
-            string table = TableName;
-            return (int)SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT COUNT('*') FROM " + table);
+            return (int)SqlHelper.ExecuteScalar(m_SqlConnection.ConnectionString, CommandType.Text, "SELECT COUNT('*') FROM " + TableName);
         }
 
         // riferimento alla transazione

@@ -53,7 +53,7 @@ namespace BusinessMagazzino
             command.Parameters.AddWithValue("@idArticolo", idArticolo.ToString().Trim("{}".ToCharArray()));
             // A null warehouse is sent as an empty string, which matches only rows whose
             // Id_magazzino is empty.
-            command.Parameters.AddWithValue("@magazzino", (object)magazzino ?? "");
+            command.Parameters.AddWithValue("@magazzino", magazzino ?? "");
 
             DataSet retDataset = new DataSet();
             new SqlDataAdapter(command).Fill(retDataset);
@@ -143,11 +143,11 @@ namespace BusinessMagazzino
             SqlCommand command = new SqlCommand(Query, m_SqlConnection);
             // All five parameters are always added, even for filters left out of the WHERE. Null
             // values are sent as empty strings.
-            command.Parameters.AddWithValue("@customerCode", (object)customerCode ?? "");
-            command.Parameters.AddWithValue("@customerRagSoc", (object)customerRagSoc ?? "");
-            command.Parameters.AddWithValue("@supplierCode", (object)supplierCode ?? "");
-            command.Parameters.AddWithValue("@supplierRagSoc", (object)supplierRagSoc ?? "");
-            command.Parameters.AddWithValue("@warehouseCode", (object)warehouseCode ?? "");
+            command.Parameters.AddWithValue("@customerCode", customerCode ?? "");
+            command.Parameters.AddWithValue("@customerRagSoc", customerRagSoc ?? "");
+            command.Parameters.AddWithValue("@supplierCode", supplierCode ?? "");
+            command.Parameters.AddWithValue("@supplierRagSoc", supplierRagSoc ?? "");
+            command.Parameters.AddWithValue("@warehouseCode", warehouseCode ?? "");
 
             DataSet retDataset = new DataSet();
             new SqlDataAdapter(command).Fill(retDataset);

@@ -96,7 +96,7 @@ namespace BusinessMagazzino
             if ((m_SqlConnection != null) && (m_SqlConnection.State != ConnectionState.Open))
                 m_SqlConnection.Open();
 
-            int i = tableLog.Update(m_DataSet);
+            tableLog.Update(m_DataSet);
         }
 
         public override void WriteLine(string message)

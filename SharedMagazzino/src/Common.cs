@@ -136,7 +136,7 @@ namespace SharedMagazzino
                 // Testo da disegnare
                 SizeF sz = e.Graphics.MeasureString(text, e.CellStyle.Font);
                 // Worked example: bounds Y=100, Height=22, text height 14 gives a text top of 104.
-                float centerCellY = (float)e.CellBounds.Y + ((float)(e.CellBounds.Height - sz.Height) / 2);
+                float centerCellY = e.CellBounds.Y + (e.CellBounds.Height - sz.Height) / 2;
 
                 using (SolidBrush brush = new SolidBrush(foreground))
                 using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))

@@ -35,7 +35,7 @@ namespace SharedMagazzino
             XmlNode node = document.GetSingleNode("//AppData");
             // Throws if the AppData node or its ConnectionString attribute is absent; there is no
             // default.
-            return node.Attributes["ConnectionString"].Value.ToString();
+            return node.Attributes["ConnectionString"].Value;
         }
 
         /// <summary>
